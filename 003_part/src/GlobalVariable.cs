@@ -2,6 +2,8 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class GlobalVariable : MonoBehaviour {
+    public static int SCHUSS, LASTSCORE, PAUSE, MUTE;
+    public static float mousex, mousey, gedruckt;
 	
     public GlobalVariable () {
     }

@@ -2,6 +2,8 @@ using UnityEngine;
 
 [System.Serializable]
 public partial class TimedObjectDestructor : MonoBehaviour {
+    public float timeOut;
+    public bool detachChildren;
 	
     public TimedObjectDestructor () {
         timeOut = 1.0f;
