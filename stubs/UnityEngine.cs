@@ -215,17 +215,22 @@ namespace UnityEngine
 
     public static class iPhoneInput { public static Touch[] touches => Input.touches; }
 
-    // Notes what is drawn; a button is pressed when a touch ends inside it (GUI y counts from the top).
+    // OnGUI runs twice a frame: for the input event, when a button is pressed if a touch ends inside it
+    // (GUI y counts from the top), then to repaint, when what is drawn is noted.
     public static class GUI
     {
+        internal static bool repaint;
         public static bool Button(Rect position, Texture image, GUIStyle style)
         {
             DrawTexture(position, image);
-            if (Input.touchCount == 0 || Input.touches[0].phase != TouchPhase.Ended) return false;
+            if (repaint || Input.touchCount == 0 || Input.touches[0].phase != TouchPhase.Ended) return false;
             var p = Input.touches[0].position;
             return position.Contains(new Vector2(p.x, Screen.height - p.y));
         }
-        public static void DrawTexture(Rect position, Texture image) => Engine.drawn.Add(image.name);
+        public static void DrawTexture(Rect position, Texture image)
+        {
+            if (repaint) Engine.drawn.Add(image.name);
+        }
     }
 
     public static class Application
@@ -374,7 +379,11 @@ namespace UnityEngine
                 invokes.Remove(call);
                 call.behaviour.Call(call.method);
             }
-            foreach (var b in Behaviours()) b.Call("OnGUI");
+            foreach (bool pass in new[] { false, true })
+            {
+                GUI.repaint = pass;
+                Behaviours().ForEach(b => b.Call("OnGUI"));
+            }
             doomed.ForEach(Destroy);
             doomed.Clear();
             if (nextLevel >= 0) Load(nextLevel);
