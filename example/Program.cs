@@ -135,13 +135,13 @@ public class Game
     static string Print()
     {
         var shown = new StringBuilder(FormattableString.Invariant($"{Application.loadedLevelName} t={Time.time:0.00}\n"));
-        foreach (var o in Engine.Objects)
+        foreach (var o in Engine.objects)
         {
             var text = o.GetComponent<GUIText>();
             if (text != null) shown.Append($"text {o.name}: {text.text}\n");
         }
         if (Engine.drawn.Count > 0) shown.Append("gui drew " + string.Join(" ", Engine.drawn) + "\n");
-        foreach (var o in Engine.Objects)
+        foreach (var o in Engine.objects)
         {
             var look = o.GetComponent<Renderer>();
             if (look != null)

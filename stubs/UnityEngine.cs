@@ -328,8 +328,8 @@ namespace UnityEngine
         public static List<(string name, Action build)> levels;
         public static readonly List<string> drawn = new List<string>(), sounds = new List<string>(), urls = new List<string>();
         public static bool quit;
-        public static IEnumerable<GameObject> Objects => objects;
-        internal static readonly List<GameObject> objects = new List<GameObject>(), doomed = new List<GameObject>();
+        public static readonly List<GameObject> objects = new List<GameObject>();
+        internal static readonly List<GameObject> doomed = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<(MonoBehaviour behaviour, string method, double at)> invokes = new List<(MonoBehaviour, string, double)>();
         internal static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
@@ -369,9 +369,10 @@ namespace UnityEngine
             if (Input.touchCount > 0) Input.mousePosition = Input.touches[0].position;
             Input.key = key;
             drawn.Clear();
-            foreach (var b in Behaviours())
+            var behaviours = Behaviours();
+            foreach (var b in behaviours)
                 if (started.Add(b) && b.Call("Start") is IEnumerator routine) b.StartCoroutine(routine);
-            foreach (var b in Behaviours()) b.Call("Update");
+            behaviours.ForEach(b => b.Call("Update"));
             foreach (var c in coroutines.ToList()) if (!c.done && c.Due) c.Step();
             coroutines.RemoveAll(c => c.done);
             foreach (var call in invokes.Where(i => i.at <= clock).ToList())
@@ -382,7 +383,7 @@ namespace UnityEngine
             foreach (bool pass in new[] { false, true })
             {
                 GUI.repaint = pass;
-                Behaviours().ForEach(b => b.Call("OnGUI"));
+                behaviours.ForEach(b => b.Call("OnGUI"));
             }
             doomed.ForEach(Destroy);
             doomed.Clear();
