@@ -3,7 +3,6 @@
 // from standard input, one a line, turns them into touches, keys and frames, and after each one
 // prints what the screen shows.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;

@@ -50,7 +50,7 @@ public class MobileNativeMessage : MNPopup
     }
 }
 
-public class MobileNativeDialog : MNPopup { }
+public class MobileNativeDialog { }
 
 public static class MNP
 {
