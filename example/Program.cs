@@ -16,7 +16,9 @@ public class Game
         Engine.Start(("level0", Level0), ("level1", Level1));
     }
 
-    static Texture[] Textures(string name, int count) => Enumerable.Range(0, count).Select(i => new Texture2D { name = name + i }).ToArray();
+    // A blank placeholder texture, known by its name only.
+    static Texture2D Blank(string name) => new Texture2D { name = name };
+    static Texture[] Textures(string name, int count) => Enumerable.Range(0, count).Select(i => Blank(name + i)).ToArray();
 
     static GameObject Make(string name, float x, float y, float z, Texture texture = null, GameObject parent = null)
     {
@@ -30,8 +32,8 @@ public class Game
     static void Level0()
     {
         Make("Main Camera", 0, 0, -10).AddComponent<Camera>();
-        var quad = Make("loading", 0, 0, 0, new Texture2D { name = "loading" });
-        quad.AddComponent<loadingscreen>().FillTexture = new Texture2D { name = "fill" };
+        var quad = Make("loading", 0, 0, 0, Blank("loading"));
+        quad.AddComponent<loadingscreen>().FillTexture = Blank("fill");
         quad.AddComponent<loadreszier>();
         quad.AddComponent<loadscreener>();
     }
@@ -52,13 +54,13 @@ public class Game
         var ammo = Make("ammo", 0, 0, 0).AddComponent<schuss>();
         ammo.scri = cam; ammo.x = score; ammo.cd = Textures("cd", 9); ammo.myGuiStyle = new GUIStyle();
 
-        var menu = Make("menu", 0, -9128, 20, new Texture2D { name = "menu" });
+        var menu = Make("menu", 0, -9128, 20, Blank("menu"));
         var pop = menu.AddComponent<popup>();
         pop.scri = cam; pop.x = score; pop.warning2 = new AudioClip { name = "warning" };
         string[] buttons = { "replay", "home", "cancel", "exit" };
         for (int i = 0; i < buttons.Length; i++)
         {
-            var button = Make(buttons[i], i * 12 - 18, 10, 0, new Texture2D { name = buttons[i] }, menu);
+            var button = Make(buttons[i], i * 12 - 18, 10, 0, Blank(buttons[i]), menu);
             button.transform.localScale = new Vector3(10, 6, 1);
             button.AddComponent<Collider>();
         }
@@ -67,11 +69,11 @@ public class Game
         var target = Make("target", 0, -276, 200, frames[0]);
         var up = target.AddComponent<hochkomme>();
         up.scri = cam; up.label = score; up.frames = frames; up.audi = new AudioClip { name = "hit" };
-        var marker = Make("marker", 0, 0, -1, new Texture2D { name = "marker" }, target);
+        var marker = Make("marker", 0, 0, -1, Blank("marker"), target);
         marker.transform.localScale = new Vector3(0.7f, 1, 0.5f);
         marker.AddComponent<hitbiggoose>().scri = cam;
 
-        var flight = Textures("duck", 40).Append(new Texture2D { name = "dead" }).ToArray();
+        var flight = Textures("duck", 40).Append(Blank("dead")).ToArray();
         foreach (int lane in new[] { 230, 350, 460 })
         {
             var duck = Make("duck" + lane, -2200, 0, lane, flight[0]);
@@ -85,10 +87,10 @@ public class Game
 
         Make("eu", 0, 0, 0).AddComponent<eu_bureaucrats>();
 
-        var smoke = Make("smoke", 0, 100, 200, new Texture2D { name = "smoke" });
+        var smoke = Make("smoke", 0, 100, 200, Blank("smoke"));
         var timed = smoke.AddComponent<TimedObjectDestructor>();
         timed.timeOut = 3; timed.detachChildren = true;
-        Make("ember", 0, -20, 0, new Texture2D { name = "ember" }, smoke);
+        Make("ember", 0, -20, 0, Blank("ember"), smoke);
     }
 
     static Touch Finger(TouchPhase phase, float x, float y, float dx = 0, float dy = 0) =>
