@@ -28,7 +28,6 @@ void Start()
     // Per-frame delay in seconds; FPS 25 gives 1 / 25 = 0.04 s between frames.
     secondsToWait = 1 / FPS;
     StartCoroutine(Animate());
-        GlobalVariable si = scri.GetComponent(typeof(GlobalVariable)) as GlobalVariable;
         GlobalVariable.LASTSCORE = 0;   
 }
 

@@ -46,7 +46,6 @@ public class enteflugscript : MonoBehaviour
 			transform.localScale = scale;
 		}
 		
-		GlobalVariable scrTexture01 = scri.GetComponent("GlobalVariable") as GlobalVariable;
 		
 		
 	}

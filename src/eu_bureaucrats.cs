@@ -31,13 +31,6 @@ MobileNativeRateUs rate = new MobileNativeRateUs ("EU Cookie Law", eu_text, ">> 
 			
 	}
 
-	void OnGUI()
-	{
-		MobileNativeRateUs rate;
-		MobileNativeDialog dialog;
-		MobileNativeMessage msg;
-	}
-	
 	private void OnPreloaderTimeOut() {
 		MNP.HidePreloader ();
 	}
@@ -95,6 +88,6 @@ MobileNativeRateUs rate = new MobileNativeRateUs ("EU Cookie Law", eu_text, ">> 
 	}
 	
 	private void OnMessageClose() {
-		MobileNativeMessage msg = new MobileNativeMessage ("Result", "Message Closed");
+		new MobileNativeMessage ("Result", "Message Closed");
 	}
 }

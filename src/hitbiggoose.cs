@@ -14,7 +14,6 @@ public class hitbiggoose : MonoBehaviour
 		pos = -11;
 		renderer.enabled = false;
 		
-		GlobalVariable scrTexture02 = scri.GetComponent("GlobalVariable") as GlobalVariable;
 	}
 	
 	public void Update ()

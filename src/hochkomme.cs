@@ -29,7 +29,6 @@ public class hochkomme : MonoBehaviour
 	{
 	lastPosition = transform.localPosition;
 	
-	GlobalVariable scrTexture02 = scri.GetComponent("GlobalVariable") as GlobalVariable;
 	}
 	
 	public void Update ()

@@ -48,7 +48,6 @@ public class move : MonoBehaviour {
 	
 	public void Start ()
 	{
-		GlobalVariable scrTexture02 = scri.GetComponent("GlobalVariable") as GlobalVariable;
 		
 		// Clears pause on scene load, because the static value survives scene changes.
 		GlobalVariable.PAUSE = 0;
@@ -96,8 +95,6 @@ public class move : MonoBehaviour {
 		{
                 deltaPosition = Input.GetTouch(0).deltaPosition;
                 
-				string sty = transform.position.y.ToString();
-				string stx = deltaPosition.y.ToString();
 
                 // Horizontal drag moves this object opposite the finger, scaled by 7*speed.
                 transform.Translate(-deltaPosition.x * 7 * speed, 0, 0);

@@ -14,7 +14,6 @@ public class popup : MonoBehaviour
 	public void Start ()
 	{
 		
-		GlobalVariable scrTexture02 = scri.GetComponent("GlobalVariable") as GlobalVariable;
 		
 	}
 	

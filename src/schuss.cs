@@ -20,7 +20,6 @@ public class schuss : MonoBehaviour {
 	}
 	
 	public virtual void Awake (){
-		var h  = scri.GetComponent("GlobalVariable") as GlobalVariable;
 		TextureButton = cd[8];
 		this.a=8;
 		GlobalVariable.SCHUSS = 8;		

@@ -50,8 +50,6 @@ public class MobileNativeMessage : MNPopup
     }
 }
 
-public class MobileNativeDialog { }
-
 public static class MNP
 {
     // No preloader is ever shown, so there is nothing to hide.
