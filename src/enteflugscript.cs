@@ -52,13 +52,11 @@ public class enteflugscript : MonoBehaviour
 	public void Update ()
 	{
 		
-	bool @do = true;
-	
 	if (GlobalVariable.PAUSE != 1)
 	{
 		starter();
 			
-			if (starte == @do)
+			if (starte)
 			{
 		
 		
@@ -127,7 +125,7 @@ public class enteflugscript : MonoBehaviour
 		  	}
 		      	// Each duck that falls off screen lowers the threshold and so raises the chance of
 		      	// relaunch in starter().
-		      	wahrscheinlich -= (1*Random.Range(0,randomulti1));
+		      	wahrscheinlich -= Random.Range(0,randomulti1);
 		      	
 		      	
 				t_original = Random.Range(-85, 125);

@@ -14,13 +14,13 @@ private string eu_text = "We use device identifiers to personalise content and a
 
 	void Awake()
 	{
-		UnityEngine.MonoBehaviour.print("EUEUEUEUEUEUEUEU0");
+		print("EUEUEUEUEUEUEUEU0");
 		ADSMAN.adsmaninit();
 		
 			
 			// The popup shows only until either close handler stores 1 under this key.
 			if (PlayerPrefs.GetInt("eu_bureaucrats") != 1){
-UnityEngine.MonoBehaviour.print("EUEUEUEUEUEUEUEU1");
+print("EUEUEUEUEUEUEUEU1");
 MobileNativeRateUs rate = new MobileNativeRateUs ("EU Cookie Law", eu_text, ">> OK <<", string.Empty, "See details");
 			rate.OnComplete += OnRatePopUpClose;
 			rate.Start ();
@@ -42,9 +42,9 @@ MobileNativeRateUs rate = new MobileNativeRateUs ("EU Cookie Law", eu_text, ">> 
 		
 		
 		// Waits briefly so the page opens after the close callback has returned.
-		yield return new UnityEngine.WaitForSeconds(0.01f);
+		yield return new WaitForSeconds(0.01f);
 		
-		UnityEngine.Application.OpenURL("https://www.google.com/intl/en/policies/privacy/partners/");
+		Application.OpenURL("https://www.google.com/intl/en/policies/privacy/partners/");
 	}
 	
 	
@@ -55,14 +55,14 @@ MobileNativeRateUs rate = new MobileNativeRateUs ("EU Cookie Law", eu_text, ">> 
 		//parsing result
 		switch(result) {
 		case MNDialogResult.RATED:
-			UnityEngine.Debug.Log ("Rate Option pickied");
+			Debug.Log ("Rate Option pickied");
 			break;
 		case MNDialogResult.REMIND:
-			UnityEngine.Debug.Log ("Remind Option pickied");
+			Debug.Log ("Remind Option pickied");
 			break;
 		// Only the decline result opens the partners' privacy page.
 		case MNDialogResult.DECLINED:
-			UnityEngine.Debug.Log ("Declined Option pickied");
+			Debug.Log ("Declined Option pickied");
 			
 			StartCoroutine(openeuurl());
 			
@@ -76,10 +76,10 @@ MobileNativeRateUs rate = new MobileNativeRateUs ("EU Cookie Law", eu_text, ">> 
 		//parsing result
 		switch(result) {
 		case MNDialogResult.YES:
-			UnityEngine.Debug.Log ("Yes button pressed");
+			Debug.Log ("Yes button pressed");
 			break;
 		case MNDialogResult.NO:
-			UnityEngine.Debug.Log ("No button pressed");
+			Debug.Log ("No button pressed");
 			
 			StartCoroutine(openeuurl());
 			

@@ -22,9 +22,8 @@ public class hitbiggoose : MonoBehaviour
 			{
 		// Mirrors the marker when the parent sprite is flipped by a negative x scale.
 		if (transform.parent.localScale.x < 0) transform.rotation = Quaternion.Euler(90, 180, 180); else transform.rotation = Quaternion.Euler(90, 180, 0);
-		int pokko = 0;
 		Vector3 position = transform.localPosition;
-		position.x = pokko;
+		position.x = 0;
 		transform.localPosition = position;
 		
 		Vector3 scale;

@@ -147,9 +147,8 @@ public class hochkomme : MonoBehaviour
 			{
 		if (transform.localPosition.y < -29)
 		{
-		float r= transform.localPosition.y+9.01f;
 		Vector3 d = transform.localPosition;
-		d.y = r;
+		d.y += 9.01f;
 		transform.localPosition=d;
 		
 		
@@ -179,16 +178,14 @@ public class hochkomme : MonoBehaviour
 			// The boxed argument is compared with Equals, so it must be passed as an int.
 			if (object.Equals(dead, 1))
 			{
-			float u= transform.localPosition.y-1;
 			Vector3 x = transform.localPosition;
-			x.y = u;
+			x.y -= 1;
 			transform.localPosition=x;
 			}
 			else
 			{
-			float u2= transform.localPosition.y-3.01f;
 			Vector3 x2 = transform.localPosition;
-			x2.y = u2;
+			x2.y -= 3.01f;
 			transform.localPosition=x2;
 			}
 			

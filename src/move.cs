@@ -102,14 +102,14 @@ public class move : MonoBehaviour {
         
            	
 		// Clamps camera x to the range -1100 to 1200.
-		if (!((Camera.main.transform.position.x) <= -1100)){}else
+		if (Camera.main.transform.position.x <= -1100)
 		{
 			camPos = Camera.main.transform.position;
 			camPos.x = -1100;
 			Camera.main.transform.position = camPos;
 		}
 		
-		if (!((Camera.main.transform.position.x) >= 1200)){}else
+		if (Camera.main.transform.position.x >= 1200)
 		{
 			camPos = Camera.main.transform.position;
 			camPos.x = 1200;

@@ -84,9 +84,8 @@ public class popup : MonoBehaviour
 			else
 			{
 				
-				int s = -9128;
 				Vector3 pos = transform.localPosition;
-				pos.y = s;
+				pos.y = -9128;
 				transform.localPosition = pos;
 				
 			}
