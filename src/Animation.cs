@@ -36,30 +36,30 @@ void Update(){
     
     if (Application.loadedLevelName != "level0"){
         if (Input.touchCount> 0){
-        int waff = 0;
+        int hit = 0;
         // A touch counts as a hit inside a box 80 units each side of the stored touch point, and
         // only while gedruckt equals 1.
-        float xfuer = GlobalVariable.mousex+80f;
-        float yfuer = GlobalVariable.mousey+80f;
-        float xfuer2 = GlobalVariable.mousex-80f;
-        float yfuer2 = GlobalVariable.mousey-80f;
-        if (transform.position.x >= xfuer2){
-            if (transform.position.x <= xfuer && GlobalVariable.gedruckt == 1f ){
-                waff = 1;
+        float right = GlobalVariable.mousex+80f;
+        float top = GlobalVariable.mousey+80f;
+        float left = GlobalVariable.mousex-80f;
+        float bottom = GlobalVariable.mousey-80f;
+        if (transform.position.x >= left){
+            if (transform.position.x <= right && GlobalVariable.gedruckt == 1f ){
+                hit = 1;
             }
         }
     
-        if (transform.position.y >= yfuer2){
-            if (transform.position.y <= yfuer && waff == 1 ){
+        if (transform.position.y >= bottom){
+            if (transform.position.y <= top && hit == 1 ){
                 if (GlobalVariable.gedruckt == 1f){
-                    waff = 1;
+                    hit = 1;
                 }
-        }else{waff = 0;}
-        }else{waff = 0;}
+        }else{hit = 0;}
+        }else{hit = 0;}
     
     
     
-    if ( waff == 1){
+    if ( hit == 1){
         StartCoroutine(ApplyDamage(5f));
         }
     

@@ -56,42 +56,42 @@ public class hochkomme : MonoBehaviour
 	// A tap is a touch held under 0.25 s that moved under 0.1 pixels.
 	if (!(zeit >= 0.25) && !(punkt2 >= 0.1))
 		{
-				int tre = 0;
+				int inBox = 0;
 	
-			float totallox = GlobalVariable.mousex+60;
-			float totaloy = GlobalVariable.mousey+80;
+			float right = GlobalVariable.mousex+60;
+			float top = GlobalVariable.mousey+80;
 			
-			float totaluox = GlobalVariable.mousex-60;
-			float totaluoy = GlobalVariable.mousey-80;
+			float left = GlobalVariable.mousex-60;
+			float bottom = GlobalVariable.mousey-80;
 			
 			
-		// Hit box is 120 by 160 around the shared mouse point; both axes must match for tre to
+		// Hit box is 120 by 160 around the shared mouse point; both axes must match for inBox to
 		// stay 1.
-		if (transform.position.x >= totaluox) if (transform.position.x <= totallox) tre = 1;
-		if (transform.position.y >= totaluoy)
+		if (transform.position.x >= left) if (transform.position.x <= right) inBox = 1;
+		if (transform.position.y >= bottom)
 		{
-			if (transform.position.y <= totaloy)
+			if (transform.position.y <= top)
 			{
-				if (tre == 1)
+				if (inBox == 1)
 				{
-					tre = 1;
+					inBox = 1;
 				}
 				else
 				{
-				tre = 0;
+				inBox = 0;
 				}
 			}
 			else
 			{
-				tre = 0;
+				inBox = 0;
 			}
 		}
 		else
 		{
-			tre = 0;
+			inBox = 0;
 		}
 		
-				if (tre == 1)
+				if (inBox == 1)
 				
 				{
 				// Only scores when raised above -28, so a hidden figure cannot be shot.
@@ -147,9 +147,9 @@ public class hochkomme : MonoBehaviour
 			{
 		if (transform.localPosition.y < -29)
 		{
-		Vector3 d = transform.localPosition;
-		d.y += 9.01f;
-		transform.localPosition=d;
+		Vector3 pos = transform.localPosition;
+		pos.y += 9.01f;
+		transform.localPosition=pos;
 		
 		
 		lastPosition = transform.localPosition;
@@ -178,15 +178,15 @@ public class hochkomme : MonoBehaviour
 			// The boxed argument is compared with Equals, so it must be passed as an int.
 			if (object.Equals(dead, 1))
 			{
-			Vector3 x = transform.localPosition;
-			x.y -= 1;
-			transform.localPosition=x;
+			Vector3 pos = transform.localPosition;
+			pos.y -= 1;
+			transform.localPosition=pos;
 			}
 			else
 			{
-			Vector3 x2 = transform.localPosition;
-			x2.y -= 3.01f;
-			transform.localPosition=x2;
+			Vector3 pos = transform.localPosition;
+			pos.y -= 3.01f;
+			transform.localPosition=pos;
 			}
 			
 						
