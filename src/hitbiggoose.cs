@@ -40,8 +40,6 @@ public class hitbiggoose : MonoBehaviour
 			{
 				scale = transform.localScale;
 				scale.x = transform.localScale.x + 0.07f;
-				transform.localScale = scale;
-				scale = transform.localScale;
 				scale.z = transform.localScale.z + 0.07f;
 				transform.localScale = scale;
 			}
@@ -55,8 +53,6 @@ public class hitbiggoose : MonoBehaviour
 				{
 					scale = transform.localScale;
 					scale.x = transform.localScale.x - 0.1f;
-					transform.localScale = scale;
-					scale = transform.localScale;
 					scale.z = transform.localScale.z - 0.1f;
 					transform.localScale = scale;
 				}
@@ -72,8 +68,6 @@ public class hitbiggoose : MonoBehaviour
 			renderer.enabled = false;
 			scale = transform.localScale;
 			scale.x = 0.7f;
-			transform.localScale = scale;
-			scale = transform.localScale;
 			scale.z = 0.5f;
 			transform.localScale = scale;
 		}

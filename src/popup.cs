@@ -76,8 +76,6 @@ public class popup : MonoBehaviour
 			{
 			Vector3 pos = transform.localPosition;
 			pos.y = Camera.main.transform.position.y;
-			transform.localPosition = pos;
-			pos = transform.localPosition;
 			pos.x = Camera.main.transform.position.x;
 			transform.localPosition = pos;
 			}
