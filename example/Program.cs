@@ -1,7 +1,7 @@
-// The start: it does the host's part. It makes the objects of the two scenes of the build list in
-// code, as Unity's scene files would, with blank placeholder textures and clips; it reads commands
-// from standard input, one a line, turns them into touches, keys and frames, and after each one
-// prints what the screen shows.
+// The example host: it does Unity's part. It makes the objects of the two scenes of the build list
+// in code, as Unity's scene files would, with blank placeholder textures and clips; it reads
+// commands from standard input, one a line, turns them into touches, keys and frames, and after
+// each one prints what the screen shows.
 using System;
 using System.Globalization;
 using System.Linq;
